@@ -1,0 +1,26 @@
+using UnityEngine;
+
+namespace Assets.Scripts.Player
+{
+    public class Chicken : MonoBehaviour
+    {
+        public static Chicken instance;
+        public float ChickenBlood;
+        public bool IsChickenDie;
+        private void Awake()
+        {
+            instance = this;
+        }
+        private void OnTriggerStay(Collider other)
+        {
+            if (other.CompareTag("Player") && PlayerAttack.instance.IsAttack)
+            {
+                ChickenBlood -= WolfAnimator.instance.WolfHurt;
+                if (ChickenBlood <= 0)
+                {
+                    IsChickenDie = true;
+                }
+            }
+        }
+    }
+}
