@@ -9,7 +9,7 @@ using UnityEngine.UI;
 
 public static class Scene
 {
-    public static readonly Dictionary<string, GameObject> Controls = new Dictionary<string, GameObject>();
+    static readonly Dictionary<string, GameObject> Controls = new Dictionary<string, GameObject>();
     static readonly HashSet<string> Pressed = new HashSet<string>();
     public static readonly Dictionary<string, Slider> Sliders = new Dictionary<string, Slider>();
     public static Toggle LightToggle;
