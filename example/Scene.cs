@@ -80,6 +80,7 @@ public static class Scene
         var weather = Make("SkyLight", 0, 10, 0).AddComponent<whetherControler>();
         SkyLight = weather.gameObject.AddComponent<Light>();
         SkyLight.intensity = 2.2f;
+        weather.transform.rotation = Quaternion.Euler(50, 330, 0);
         weather.DierectLight = DirectionalLight = Make("DirectionalLight", 0, 20, 0).AddComponent<Light>();
         weather.BgAudioSourse = Music = Source("Music", null);
         Music.volume = 0.5f;

@@ -59,6 +59,7 @@ namespace Assets.Scripts.Player
         {
             if (PlayerBloodSlider.value <= 0)
             {
+                if (IsWolfDie) return;
                 AudioManager.instance.WolfDie();
                 GameOverPanel.gameObject.SetActive(true);
                 IsWolfDie = true;

@@ -29,7 +29,7 @@ namespace Assets.Scripts.Player
               
 
             }
-            else
+            else if (!IsCanEat)
             {
                 IsCanEat = false;
                 EatTip.gameObject.SetActive(false);
@@ -45,7 +45,7 @@ namespace Assets.Scripts.Player
                 EatTip.gameObject.SetActive(false);
                 
             }
-            else
+            else if (!IsCanEat)
             {
                 IsCanEat = false;
                 

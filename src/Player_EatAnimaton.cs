@@ -39,7 +39,7 @@ namespace Assets.Scripts.Player
                 animator.SetLayerWeight(1, 1);
                 animator.SetBool("IsEat", true);
             }
-            else if(!PlayerRayDetection.instance.IsCanEat)
+            else
             {
                 IsEating = false;
                 animator.SetLayerWeight(1, 0);

@@ -7,7 +7,7 @@ namespace Assets.Scripts.Player
     public class whetherControler : MonoBehaviour
     {
         Light Skylight;
-        Quaternion StartRotation;
+        Vector3 StartRotation;
         public Toggle LightToggle;
         public Slider BGAudioValueSlider;
         public AudioSource BgAudioSourse;
@@ -18,7 +18,7 @@ namespace Assets.Scripts.Player
         void Start()
         {
             Skylight = GetComponent<Light>();
-            StartRotation = transform.rotation;
+            StartRotation = transform.eulerAngles;
             BGAudioValueSlider.value = BgAudioSourse.volume;
             wolfHurtText.text = "";
         }

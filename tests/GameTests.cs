@@ -120,6 +120,10 @@ public class GameTests
         Play("down eat", "wait 0.2", "up eat");
         Assert.False(Player_EatAnimaton.instance.IsEating);
         Play("down joystick", "drag joystick 200 290", "wait 1.8", "up joystick", "wait 0.1");
+        Chicken.instance.transform.position = Wolf.position;
+        Play("wait 0.1");
+        Chicken.instance.transform.position = Vector3.zero;
+        Play("wait 0.1");
         var tip = PlayerRayDetection.instance.EatTip;
         Assert.True(tip.gameObject.activeSelf);
         Assert.Equal(new Vector3(0, 0, 5), tip.position);
@@ -131,9 +135,10 @@ public class GameTests
         Assert.True(Animator.GetBool("IsEat"));
         Assert.True(Scene.Stomach.fillAmount > stomach);
         Assert.Equal(at, Wolf.position);
-        Play("up eat", "drag joystick 200 110", "wait 1.5");
-        Assert.False(tip.gameObject.activeSelf);
+        Play("up eat", "wait 0.1");
         Assert.False(Player_EatAnimaton.instance.IsEating);
+        Play("drag joystick 200 110", "wait 1.5");
+        Assert.False(tip.gameObject.activeSelf);
     }
 
     [Fact]
@@ -144,7 +149,7 @@ public class GameTests
         Assert.True(PlayerBlood.instance.GameOverPanel.gameObject.activeSelf);
         Assert.Equal(1f, Animator.GetLayerWeight(3));
         Assert.Equal("Untagged", Wolf.tag);
-        Assert.Contains("WolfDie plays die", sounds.ToString());
+        Assert.Equal(1, Sounds("WolfDie plays die"));
         Play("down joystick", "drag joystick 200 290", "wait 1");
         Assert.Equal(Vector3.zero, Wolf.position);
     }
@@ -193,7 +198,8 @@ public class GameTests
         Play("wait 1");
         var day = DateTime.Now.Hour >= 9 && DateTime.Now.Hour <= 17;
         Assert.Equal(day ? 2.25f : 2.15f, Scene.SkyLight.intensity, 2);
-        Assert.True(Scene.SkyLight.transform.rotation.x > 0);
+        Assert.Equal(50.51f, Scene.SkyLight.transform.eulerAngles.x, 3);
+        Assert.Equal(330f, Scene.SkyLight.transform.eulerAngles.y, 3);
         Assert.Equal(0.5f, Scene.Sliders["volume"].value);
         Play("toggle light", "slide light 0.8", "slide volume 0.2", "wait 0.1");
         var sky = Scene.SkyLight.intensity;

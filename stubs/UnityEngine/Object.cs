@@ -127,6 +127,19 @@ namespace UnityEngine
             set => localRotation = parent == null ? value : parent.rotation.inverse * value;
         }
 
+        // Degrees from 0 to 360, read back from the rotation that Quaternion.Euler builds.
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                var q = rotation;
+                float Degrees(float radians) => (radians * 180 / MathF.PI + 360) % 360;
+                return new Vector3(Degrees(MathF.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1))),
+                    Degrees(MathF.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y))),
+                    Degrees(MathF.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z))));
+            }
+        }
+
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
