@@ -36,21 +36,21 @@ namespace Assets.Scripts.Player
         {
             int index = Random.Range(0, 4);
             GameObject _bear = Instantiate(BearPrefabs, BearPrefabs.transform.position, BearPrefabs.transform.rotation);
-            _bear.transform.SetParent(pos[index].transform);
+            _bear.transform.SetParent(pos[index]);
             _bear.transform.localPosition = Vector3.zero;
         }
         public void CreatChicken()
         {
             int index = Random.Range(0, 4);
             GameObject _chicken = Instantiate(ChickenPrefabs, ChickenPrefabs.transform.position, ChickenPrefabs.transform.rotation);
-            _chicken.transform.SetParent(pos[index].transform);
+            _chicken.transform.SetParent(pos[index]);
             _chicken.transform.localPosition = Vector3.zero;
         }
         public void CreatChicken1()
         {
             int index = Random.Range(0, 4);
             GameObject _chicken1 = Instantiate(Chicken1Prefabs, Chicken1Prefabs.transform.position, Chicken1Prefabs.transform.rotation);
-            _chicken1.transform.SetParent(pos[index].transform);
+            _chicken1.transform.SetParent(pos[index]);
             _chicken1.transform.localPosition = Vector3.zero;
         }
         public void Creatbear()

@@ -39,7 +39,7 @@ namespace Assets.Scripts.Player
             MoveValue = transform.GetChild(0).GetChild(0).localPosition;
             if (Vector3.Distance(eventData.position, transform.GetChild(0).position) > (Range + 70))
             {
-                if (PhysicalPower.GetComponent<Slider>().value >= 0.01f)
+                if (PhysicalPower.value >= 0.01f)
                 {
                     IsWalk = false;
                     IsRun = true;
@@ -98,7 +98,7 @@ namespace Assets.Scripts.Player
 
         void Start()
         {
-            PhysicalPower.GetComponent<Slider>().value = 1f;
+            PhysicalPower.value = 1f;
         }
 
 
@@ -125,12 +125,12 @@ namespace Assets.Scripts.Player
             {
                 if (!WolfAnimator.instance.IsHowl && !Player_EatAnimaton.instance.IsHoldtoEat)
                 {
-                    Player.transform.Translate(Vector3.forward * Time.deltaTime
+                    Player.Translate(Vector3.forward * Time.deltaTime
                         * MoveValue.normalized.y * PlayerMoveSpeed);
-                    Player.transform.Rotate(Vector3.up * Time.deltaTime
+                    Player.Rotate(Vector3.up * Time.deltaTime
                         * MoveValue.normalized.x * PlayerRotationSpeed);
                 }
-                if (PhysicalPower.GetComponent<Slider>().value <= 0.0001f)
+                if (PhysicalPower.value <= 0.0001f)
                 {
                     IsWalk = true;
                     IsRun = false;
@@ -142,7 +142,7 @@ namespace Assets.Scripts.Player
 
                 if (PlayerMoveSpeed == RunSpeedPlayer)
                 {
-                    PhysicalPower.GetComponent<Slider>().value -= 0.00300f;
+                    PhysicalPower.value -= 0.00300f;
                 }
             }
             PhysicalPowerAutoAdd();
@@ -159,10 +159,10 @@ namespace Assets.Scripts.Player
 
         void PhysicalPowerAutoAdd()
         {
-            if (PhysicalPower.GetComponent<Slider>().value < 1f && Time.time - LastTime > 0.1f)
+            if (PhysicalPower.value < 1f && Time.time - LastTime > 0.1f)
             {
                 LastTime = Time.time;
-                PhysicalPower.GetComponent<Slider>().value += 0.00300f;
+                PhysicalPower.value += 0.00300f;
             }
 
         }

@@ -25,7 +25,7 @@ namespace Assets.Scripts.Player
             {
                 IsCanEat = true;
                 EatTip.gameObject.SetActive(true);
-                EatTip.transform.position = other.transform.position;
+                EatTip.position = other.transform.position;
               
 
             }

@@ -43,7 +43,7 @@ namespace Assets.Scripts.Player
         }
         public void GetCurrentTime()   //获取时间，更改光照
         {
-            DateTime currentTime = System.DateTime.Now;
+            DateTime currentTime = DateTime.Now;
             if (currentTime.Hour >= 9 & currentTime.Hour <= 17)
             {
                 if (Skylight.intensity - 2.25f < 0.1f)
