@@ -1,4 +1,4 @@
-// A test a job of ../shared/JOBS.md, then the rules they rest on, through the example's scene and the stand-in's loop.
+// A test for each thing the player can do, then the rules they rest on, through the example's scene and the stand-in's loop.
 using System;
 using System.IO;
 using System.Linq;
@@ -155,7 +155,7 @@ public class GameTests
     }
 
     [Fact]
-    public void BloodDrainsOnlyOnAnEmptyStomachAndRefillsOnlyFromAFullOne()
+    public void BloodDrainsOnlyOnAnEmptyStomachAndRefillsFromAnyOther()
     {
         Play("wait 1");
         Assert.True(Scene.Stomach.fillAmount < 1);
